@@ -247,7 +247,7 @@ namespace AcidRainHeroes
                     RainAndCabinCollisions(i);
 
                     //Makes sure these are not displayed in boss
-                    if ((int)StaticGameStates.mapState == (int)MapState.Village)
+                    if ((int)StaticGameStates.mapState == (int)StaticGameStates.MapState.TentMap)
                     {
                         //Updates the tent collision rectangle to the animated acid rain rectangle
                         RainAndTentCollision(i);
@@ -547,7 +547,7 @@ namespace AcidRainHeroes
             }
         }
         /// <summary>
-        /// Only the old style checks the tent from village maps; new drops check it on every map.
+        /// Only the old style checks the tent, from the tent map; new drops check it on every map.
         /// </summary>
         public void RainAndTentCollision(int i)
         {

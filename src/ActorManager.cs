@@ -495,7 +495,7 @@ namespace AcidRainHeroes
             foreach (Actor actor in this.actorList)
             {
                 // Cave actors update only on the cave map. Surface actors update, and drive the
-                // chase music, only on the main or ship map.
+                // chase music, only on the main or tent map.
                 if (actor.InCave)
                 {
                     if (StaticGameStates.mapState == StaticGameStates.MapState.CaveMap)
@@ -504,7 +504,7 @@ namespace AcidRainHeroes
                         actor.UpdateActor(gameTime);
                     }
                 }
-                else if (StaticGameStates.mapState == StaticGameStates.MapState.MainMap || StaticGameStates.mapState == StaticGameStates.MapState.ShipMap)
+                else if (StaticGameStates.mapState == StaticGameStates.MapState.MainMap || StaticGameStates.mapState == StaticGameStates.MapState.TentMap)
                 {
                     actor.UpdateActor(gameTime);
 
@@ -566,7 +566,7 @@ namespace AcidRainHeroes
                         if (this.chasingPlayerCue != null)
                         {
                             // Each frame lowers the volume by one 0.01 step per surface actor on
-                            // the main or ship map. With 5 actors, going from 1.0 to 0 takes about
+                            // the main or tent map. With 5 actors, going from 1.0 to 0 takes about
                             // 20 frames.
                             this.FadeOut();
                             this.audioManager.ChasingPlayerVol(this.chasingPlayerVolAdjust);
@@ -614,7 +614,7 @@ namespace AcidRainHeroes
                         actor.DrawActor(gameTime);
                     }
                 }
-                else if (StaticGameStates.mapState == StaticGameStates.MapState.MainMap || StaticGameStates.mapState == StaticGameStates.MapState.ShipMap)
+                else if (StaticGameStates.mapState == StaticGameStates.MapState.MainMap || StaticGameStates.mapState == StaticGameStates.MapState.TentMap)
                 {
                     // Draw the actor
                     actor.DrawActor(gameTime);
@@ -630,7 +630,7 @@ namespace AcidRainHeroes
                         enemy.DrawEnemy(gameTime);
                     }
                 }
-                else if (StaticGameStates.mapState == StaticGameStates.MapState.MainMap || StaticGameStates.mapState == StaticGameStates.MapState.ShipMap)
+                else if (StaticGameStates.mapState == StaticGameStates.MapState.MainMap || StaticGameStates.mapState == StaticGameStates.MapState.TentMap)
                 {
                     enemy.DrawEnemy(gameTime);
                 }

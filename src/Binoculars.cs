@@ -276,8 +276,8 @@ namespace AcidRainHeroes
             // Draw the eyelid
             if (blink)
             {
-                spriteBatch.Draw(blankTexture, new Rectangle(0, 0, screenBounds.Width, eyeLidTopHeight), new Color(0, 0, 0, alpha));
-                spriteBatch.Draw(blankTexture, new Rectangle(0, 620, screenBounds.Width, eyeLidBottomHeight), new Color(0, 0, 0, alpha));
+                spriteBatch.Draw(blankTexture, new Rectangle(0, 0, screenBounds.Width, eyeLidTopHeight), new Color(0, 0, 0, (int)alpha));
+                spriteBatch.Draw(blankTexture, new Rectangle(0, 620, screenBounds.Width, eyeLidBottomHeight), new Color(0, 0, 0, (int)alpha));
             }
 
             // The HUD sheet region is 1280x720 with its origin at the top-left corner, so rotation

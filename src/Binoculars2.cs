@@ -321,9 +321,9 @@ namespace AcidRainHeroes
             thumbStickScale += pulsate * 0.1f;
 
             if(blink == true) 
-            spriteBatch.Draw(blankTexture, new Rectangle(0, 0, screenBounds.Width, eyeLidTopHeight), new Color(0, 0, 0, alpha));
+            spriteBatch.Draw(blankTexture, new Rectangle(0, 0, screenBounds.Width, eyeLidTopHeight), new Color(0, 0, 0, (int)alpha));
             if (blink == true)
-            spriteBatch.Draw(blankTexture, new Rectangle(0, 620, screenBounds.Width, eyeLidBottomHeight), new Color(0, 0, 0, alpha));
+            spriteBatch.Draw(blankTexture, new Rectangle(0, 620, screenBounds.Width, eyeLidBottomHeight), new Color(0, 0, 0, (int)alpha));
 
             spriteBatch.Draw(HUD.HUDSheet, binocTexturePos, new Rectangle(0, 304, 1280, 720), Color.White, 
                binocRotation, new Vector2(0f, 0f), scale, SpriteEffects.None, 0f); 

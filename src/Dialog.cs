@@ -390,7 +390,7 @@ namespace AcidRainHeroes
             // Centres the text: (viewport - text + offset) / 2. Example: 1280 wide, 400-pixel
             // text, offset -300 gives (1280 - 400 - 300) / 2 = 290.
             textPosition = new Vector2(viewportSize.X - textSize.X + dialogOffsetX, viewportSize.Y - textSize.Y + dialogOffsetY) / 2;
-            if (StaticGameVariables.IsSplitScreenOn && StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenUserChoice.TopScreen)
+            if (StaticGameVariables.IsSplitScreenOn && StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenUserChoice.Vertical)
             {
                 // In split screen with the top-screen choice, a further quarter of the screen
                 // width is subtracted before halving, shifting the text left by an eighth of the

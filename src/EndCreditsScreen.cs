@@ -939,91 +939,91 @@ namespace AcidRainHeroes
                 // shadow, then in the screen colour on top. Both share the line's alpha, so the
                 // shadow fades with the text.
                 spriteBatch.DrawString(font, endMessage1, new Vector2(endMessagePos1.X + 1, 
-                    endMessagePos1.Y + 1), new Color(0, 0, 0, messageAlpha1), 0, endMessageOrigin1, 
+                    endMessagePos1.Y + 1), new Color(0, 0, 0, (int)messageAlpha1), 0, endMessageOrigin1, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage1, endMessagePos1, 
                     new Color(color.R, color.G, color.B, messageAlpha1), 0, endMessageOrigin1, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage2, new Vector2(endMessagePos2.X + 1,
-                    endMessagePos2.Y + 1), new Color(0, 0, 0, messageAlpha2), 0, endMessageOrigin2, 
+                    endMessagePos2.Y + 1), new Color(0, 0, 0, (int)messageAlpha2), 0, endMessageOrigin2, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage2, endMessagePos2, 
                     new Color(color.R, color.G, color.B, messageAlpha2), 0, endMessageOrigin2, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage3, new Vector2(endMessagePos3.X + 1,
-                    endMessagePos3.Y + 1), new Color(0, 0, 0, messageAlpha3), 0, endMessageOrigin3, 
+                    endMessagePos3.Y + 1), new Color(0, 0, 0, (int)messageAlpha3), 0, endMessageOrigin3, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage3, endMessagePos3, 
                     new Color(color.R, color.G, color.B, messageAlpha3), 0, endMessageOrigin3, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage4, new Vector2(endMessagePos4.X + 1,
-                    endMessagePos4.Y + 1), new Color(0, 0, 0, messageAlpha4), 0, endMessageOrigin4, 
+                    endMessagePos4.Y + 1), new Color(0, 0, 0, (int)messageAlpha4), 0, endMessageOrigin4, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage4, endMessagePos4, 
                     new Color(color.R, color.G, color.B, messageAlpha4), 0, endMessageOrigin4, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage5, new Vector2(endMessagePos5.X + 1,
-                    endMessagePos5.Y + 1), new Color(0, 0, 0, messageAlpha5), 0, endMessageOrigin5, 
+                    endMessagePos5.Y + 1), new Color(0, 0, 0, (int)messageAlpha5), 0, endMessageOrigin5, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage5, endMessagePos5, 
                     new Color(color.R, color.G, color.B, messageAlpha5), 0, endMessageOrigin5, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage6, new Vector2(endMessagePos6.X + 1,
-                    endMessagePos6.Y + 1), new Color(0, 0, 0, messageAlpha6), 0, endMessageOrigin6, 
+                    endMessagePos6.Y + 1), new Color(0, 0, 0, (int)messageAlpha6), 0, endMessageOrigin6, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage6, endMessagePos6, 
                     new Color(color.R, color.G, color.B, messageAlpha6), 0, endMessageOrigin6, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage7, new Vector2(endMessagePos7.X + 1,
-                    endMessagePos7.Y + 1), new Color(0, 0, 0, messageAlpha7), 0, endMessageOrigin7, 
+                    endMessagePos7.Y + 1), new Color(0, 0, 0, (int)messageAlpha7), 0, endMessageOrigin7, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage7, endMessagePos7, 
                     new Color(color.R, color.G, color.B, messageAlpha7), 0, endMessageOrigin7, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage8, new Vector2(endMessagePos8.X + 1,
-                    endMessagePos8.Y + 1), new Color(0, 0, 0, messageAlpha8), 0, endMessageOrigin8, 
+                    endMessagePos8.Y + 1), new Color(0, 0, 0, (int)messageAlpha8), 0, endMessageOrigin8, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage8, endMessagePos8, 
                     new Color(color.R, color.G, color.B, messageAlpha8), 0, endMessageOrigin8, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage9, new Vector2(endMessagePos9.X + 1,
-                    endMessagePos9.Y + 1), new Color(0, 0, 0, messageAlpha9), 0, endMessageOrigin9, 
+                    endMessagePos9.Y + 1), new Color(0, 0, 0, (int)messageAlpha9), 0, endMessageOrigin9, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage9, endMessagePos9, 
                     new Color(color.R, color.G, color.B, messageAlpha9), 0, endMessageOrigin9, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage10, new Vector2(endMessagePos10.X + 1,
-                    endMessagePos10.Y + 1), new Color(0, 0, 0, messageAlpha10), 0, endMessageOrigin10, 
+                    endMessagePos10.Y + 1), new Color(0, 0, 0, (int)messageAlpha10), 0, endMessageOrigin10, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage10, endMessagePos10, 
                     new Color(color.R, color.G, color.B, messageAlpha10), 0, endMessageOrigin10, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage11, new Vector2(endMessagePos11.X + 1,
-                    endMessagePos11.Y + 1), new Color(0, 0, 0, messageAlpha11), 0, endMessageOrigin11, 
+                    endMessagePos11.Y + 1), new Color(0, 0, 0, (int)messageAlpha11), 0, endMessageOrigin11, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage11, endMessagePos11, 
                     new Color(color.R, color.G, color.B, messageAlpha11), 0, endMessageOrigin11, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage12, new Vector2(endMessagePos12.X + 1,
-                    endMessagePos12.Y + 1), new Color(0, 0, 0, messageAlpha12), 0, endMessageOrigin12, 
+                    endMessagePos12.Y + 1), new Color(0, 0, 0, (int)messageAlpha12), 0, endMessageOrigin12, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage12, endMessagePos12, 
                     new Color(color.R, color.G, color.B, messageAlpha12), 0, endMessageOrigin12, 
                     .8f, SpriteEffects.None, 0);
 
                 spriteBatch.DrawString(font, endMessage13, new Vector2(endMessagePos13.X + 1,
-                    endMessagePos13.Y + 1), new Color(0, 0, 0, messageAlpha13), 0, endMessageOrigin13, 
+                    endMessagePos13.Y + 1), new Color(0, 0, 0, (int)messageAlpha13), 0, endMessageOrigin13, 
                     .8f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(font, endMessage13, endMessagePos13, 
                     new Color(color.R, color.G, color.B, messageAlpha13), 0, endMessageOrigin13, 

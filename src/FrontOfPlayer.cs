@@ -570,7 +570,7 @@ namespace AcidRainHeroes
                         if (!StaticGameVariables.Is2Player)
                         {
                             /// Screen is Dark.
-                            spriteBatch.Draw(blankTexture, new Rectangle(0, 0, Terrain.TotalMapWidth, Terrain.TotalMapHeight), new Color(0, 0, 0, alpha));
+                            spriteBatch.Draw(blankTexture, new Rectangle(0, 0, Terrain.TotalMapWidth, Terrain.TotalMapHeight), new Color(0, 0, 0, (int)alpha));
                         }
                     }
                 }

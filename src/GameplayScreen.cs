@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Audio;
-using AcidRainHeroes.ParticleSystems;
 
 namespace AcidRainHeroes
 {
@@ -598,7 +597,7 @@ namespace AcidRainHeroes
                                     ChangeSplitScreen = true;
                                     StaticGameVariables.IsSplitScreenOn = true;
                                     StaticGameStates.splitScreenSwitch = StaticGameStates.SplitScreenSwitch.Greater1280Less727;
-                                    if (StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenMode.Vertical)
+                                    if (StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenUserChoice.Vertical)
                                     {
                                         StaticGameStates.splitScreenMode = StaticGameStates.SplitScreenMode.Vertical;
                                     }
@@ -612,7 +611,7 @@ namespace AcidRainHeroes
                                     ChangeSplitScreen = true;
                                     StaticGameVariables.IsSplitScreenOn = true;
                                     StaticGameStates.splitScreenSwitch = StaticGameStates.SplitScreenSwitch.Less1287Greater720;
-                                    if (StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenMode.Vertical)
+                                    if (StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenUserChoice.Vertical)
                                     {
                                         StaticGameStates.splitScreenMode = StaticGameStates.SplitScreenMode.Vertical;
                                     }
@@ -629,7 +628,7 @@ namespace AcidRainHeroes
                                     ChangeSplitScreen = true;
                                     StaticGameVariables.IsSplitScreenOn = true;
                                     StaticGameStates.splitScreenSwitch = StaticGameStates.SplitScreenSwitch.Greater1280Greater720;
-                                    if (StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenMode.Vertical)
+                                    if (StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenUserChoice.Vertical)
                                     {
                                         StaticGameStates.splitScreenMode = StaticGameStates.SplitScreenMode.Vertical;
                                     }
@@ -678,7 +677,7 @@ namespace AcidRainHeroes
                             // preferred orientation. ChangeSplitScreen is not raised here, so the
                             // viewports are not rebuilt by this case.
                             case StaticGameStates.SplitScreenSwitch.None:
-                                if (StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenMode.Vertical)
+                                if (StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenUserChoice.Vertical)
                                 {
                                     StaticGameStates.splitScreenMode = StaticGameStates.SplitScreenMode.Vertical;
                                 }
@@ -1545,18 +1544,18 @@ namespace AcidRainHeroes
                         if (Player.PlayerCollisionRect.Intersects(terrain.caveOutsideRect))
                         {
                             // Actors travel with the player who enters: idle actors always, the
-                            // injured child only while that player's rescue state is Idle, and the
+                            // injured child only while that player carries it, and the
                             // injured man only while that player carries an adult. They are all
                             // placed at the cave start point.
                             foreach (Actor actorItem in actorManager.actorList)
                             {
-                                if (actorItem.actorState == Actor.ActorState.idle)
+                                if (actorItem.actorState == Actor.ActorState.Idle)
                                 {
                                     actorItem.actorPos = PlayerCaveStartPos;
                                     actorItem.InCave = true;
                                 }
 
-                                if (actorItem.actorType == "InjuredChild" && player.rescueState == Player.RescueState.Idle)
+                                if (actorItem.actorType == "InjuredChild" && player.rescueState == Player.RescueState.CarryChild)
                                 {
                                     actorItem.actorPos = PlayerCaveStartPos;
                                     actorItem.InCave = true;
@@ -1620,13 +1619,13 @@ namespace AcidRainHeroes
                             {
                                 foreach (Actor actorItem in actorManager.actorList)
                                 {
-                                    if (actorItem.actorState == Actor.ActorState.idle)
+                                    if (actorItem.actorState == Actor.ActorState.Idle)
                                     {
                                         actorItem.actorPos = PlayerCaveStartPos;
                                         actorItem.InCave = true;
                                     }
 
-                                    if (actorItem.actorType == "InjuredChild" && player2.rescueState == Player2.RescueState.Idle)
+                                    if (actorItem.actorType == "InjuredChild" && player2.rescueState == Player2.RescueState.CarryChild)
                                     {
                                         actorItem.actorPos = PlayerCaveStartPos;
                                         actorItem.InCave = true;
@@ -1702,13 +1701,13 @@ namespace AcidRainHeroes
 
                         foreach (Actor actorItem in actorManager.actorList)
                         {
-                            if (actorItem.actorState == Actor.ActorState.idle)
+                            if (actorItem.actorState == Actor.ActorState.Idle)
                             {
                                 actorItem.actorPos = PlayerCaveExitPos;
                                 actorItem.InCave = false;
                             }
 
-                            if (actorItem.actorType == "InjuredChild" && player.rescueState == Player.RescueState.Idle)
+                            if (actorItem.actorType == "InjuredChild" && player.rescueState == Player.RescueState.CarryChild)
                             {
                                 actorItem.actorPos = PlayerCaveExitPos;
                                 actorItem.InCave = false;
@@ -1751,13 +1750,13 @@ namespace AcidRainHeroes
 
                             foreach (Actor actorItem in actorManager.actorList)
                             {
-                                if (actorItem.actorState == Actor.ActorState.idle)
+                                if (actorItem.actorState == Actor.ActorState.Idle)
                                 {
                                     actorItem.actorPos = PlayerCaveExitPos;
                                     actorItem.InCave = false;
                                 }
 
-                                if (actorItem.actorType == "InjuredChild" && player2.rescueState == Player2.RescueState.Idle)
+                                if (actorItem.actorType == "InjuredChild" && player2.rescueState == Player2.RescueState.CarryChild)
                                 {
                                     actorItem.actorPos = PlayerCaveExitPos;
                                     actorItem.InCave = false;

@@ -748,7 +748,7 @@ namespace AcidRainHeroes
                 // advances one step per draw.
                 spriteBatch.Draw(blankTexture, new Rectangle(0, 0,
                     GraphicsDevice.Viewport.Width,
-                    GraphicsDevice.Viewport.Height), new Color(0, 0, 0, caveAlpha));
+                    GraphicsDevice.Viewport.Height), new Color(0, 0, 0, (int)caveAlpha));
                 MapToCaveTransition();
             }
 
@@ -762,7 +762,7 @@ namespace AcidRainHeroes
                 spriteBatch.Begin(SpriteBlendMode.Additive);
                 spriteBatch.Draw(blankTexture, new Rectangle(0, 0,
                     GraphicsDevice.Viewport.Width,
-                    GraphicsDevice.Viewport.Height), new Color(255, 255, 255, mapAlpha));
+                    GraphicsDevice.Viewport.Height), new Color(255, 255, 255, (int)mapAlpha));
                 spriteBatch.End();
                 CaveToMapTransition();
             }

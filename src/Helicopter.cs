@@ -923,11 +923,11 @@ namespace AcidRainHeroes
 
                     if (StaticGameVariables.Is2Player)
                     {
-                        if (player.rescueState == Player.RescueState.NotRescued)
+                        if (player.rescueState == Player.RescueState.Rescue)
                         {
                             entityPos = new Vector2(Player.PlayerPos.X, Player.PlayerPos.Y - 300);
                         }
-                        if (player2.rescueState == Player2.RescueState.NotRescued)
+                        if (player2.rescueState == Player2.RescueState.Rescue)
                         {
                             entityPos = new Vector2(Player2.PlayerPos.X, Player2.PlayerPos.Y - 300);
                         }
@@ -1115,13 +1115,13 @@ namespace AcidRainHeroes
 
                     actorManager.DrawOrder = 26;
 
-                    if (basketRect.Intersects(Player.PlayerCollisionRect) && player.rescueState == Player.RescueState.NotRescued)
+                    if (basketRect.Intersects(Player.PlayerCollisionRect) && player.rescueState == Player.RescueState.Rescue)
                     {
                         basketState = BasketState.Raising;
                     }
                     if (StaticGameVariables.Is2Player)
                     {
-                        if (basketRect.Intersects(Player2.PlayerCollisionRect) && player2.rescueState == Player2.RescueState.NotRescued)
+                        if (basketRect.Intersects(Player2.PlayerCollisionRect) && player2.rescueState == Player2.RescueState.Rescue)
                         {
                             basketState = BasketState.Raising;
                         }
@@ -1164,13 +1164,13 @@ namespace AcidRainHeroes
 
                     basketCounter += elapsed;
 
-                    if (basketRect.Intersects(Player.PlayerCollisionRect) && player.rescueState == Player.RescueState.NotRescued)
+                    if (basketRect.Intersects(Player.PlayerCollisionRect) && player.rescueState == Player.RescueState.Rescue)
                     {
                         basketState = BasketState.Raising;
                     }
                     if (StaticGameVariables.Is2Player)
                     {
-                        if (basketRect.Intersects(Player2.PlayerCollisionRect) && player2.rescueState == Player2.RescueState.NotRescued)
+                        if (basketRect.Intersects(Player2.PlayerCollisionRect) && player2.rescueState == Player2.RescueState.Rescue)
                         {
                             basketState = BasketState.Raising;
                         }
@@ -1905,7 +1905,7 @@ namespace AcidRainHeroes
                         // After a kit drop, the final mission on the main map goes to the final
                         // rescue. Otherwise it goes to the cave if requested, or back to actors.
                         if (StaticGameStates.missionState == StaticGameStates.MissionState.FinalMission &&
-                            player.rescueState == Player.RescueState.NotRescued && StaticGameStates.mapState == StaticGameStates.MapState.MainMap)
+                            player.rescueState == Player.RescueState.Rescue && StaticGameStates.mapState == StaticGameStates.MapState.MainMap)
                         {
                             caughtPattern = CaughtPattern.None;
                             seekState = SeekState.SeekFinalRescue;

@@ -323,9 +323,7 @@ namespace AcidRainHeroes
                                                TimeSpan.TicksPerSecond /
                                                Stopwatch.Frequency);
 
-            return new GameTime(loadStartTime.TotalRealTime + deltaTimeSpan,
-                                deltaTimeSpan,
-                                loadStartTime.TotalGameTime + deltaTimeSpan,
+            return new GameTime(loadStartTime.TotalGameTime + deltaTimeSpan,
                                 deltaTimeSpan);
         }
 

@@ -314,9 +314,7 @@ namespace AcidRainHeroes
 
             // Fake up a GameTime object via adding timestamp changes to our initial 
             // gameTime values. This avoids drift over time.
-            return new GameTime(loadStartTime.TotalRealTime + elapsedGameTime,
-                elapsedGameTime,
-                loadStartTime.TotalGameTime + elapsedGameTime,
+            return new GameTime(loadStartTime.TotalGameTime + elapsedGameTime,
                 elapsedGameTime);
         }
 

@@ -290,7 +290,7 @@ namespace AcidRainHeroes
             rescueCelebrateTimer += elapsedTime;
 
             //Update Ankh Position for proper screen placement for Split Screen
-            if (StaticGameVariables.IsSplitScreenOn && StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenUserChoice.HorizontalLeft)
+            if (StaticGameVariables.IsSplitScreenOn && StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenUserChoice.Vertical)
             {
                 // In the horizontal-left split layout the title-safe centre is shifted left by
                 // half the viewport width, so the ankh stays centred in the visible half.
@@ -574,7 +574,7 @@ namespace AcidRainHeroes
                                 // timer restarts.
                                 foreach (Actor actor in actorManager.actorList)
                                 {
-                                    if (actor.actorState == Actor.ActorState.Carried)
+                                    if (actor.actorState == Actor.ActorState.Chasing)
                                     {
                                         handTimer = 0.0f;
                                         theHand.HandIsOn = true;
@@ -634,7 +634,7 @@ namespace AcidRainHeroes
 
                                     foreach (Actor actor in actorManager.actorList)
                                     {
-                                        if (actor.actorState == Actor.ActorState.Carried)
+                                        if (actor.actorState == Actor.ActorState.Chasing)
                                         {
                                             hand2Timer = 0.0f;
                                             theHand2.HandIsOn = true;

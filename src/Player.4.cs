@@ -5,9 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using GamePackage;
-using GamePackage.ParticleSystem;
-using SkinnedModelPipeline;
 
 namespace AcidRainHeroes
 {    public partial class Player : Microsoft.Xna.Framework.DrawableGameComponent

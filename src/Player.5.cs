@@ -789,10 +789,9 @@ namespace AcidRainHeroes
                 // moving frame, so the hero faces the way they last moved.
                 case CaveAnimationState.Stand:
                     
-                    // With nothing carried, a hit still sets DroppedChild. The death handling
-                    // below likewise treats NoRescue as the child case while an InjuredChild actor
-                    // is present.
-                    if (rescueState == RescueState.NoRescue)
+                    // A hit drops whoever is carried: a child becomes DroppedChild and an adult
+                    // DroppedAdult. The death handling below uses the same rule.
+                    if (rescueState == RescueState.CarryChild)
                     {
                         if (StaticGameVariables.PlayerAttacked == true)
                         {
@@ -812,7 +811,7 @@ namespace AcidRainHeroes
                     }
 
 
-                    // This check repeats the hit test for the animation. In the NoRescue and
+                    // This check repeats the hit test for the animation. In the CarryChild and
                     // CarryAdult cases, the timer also advanced in the blocks above.
                     if (StaticGameVariables.PlayerAttacked == true)
                     {
@@ -1095,9 +1094,8 @@ namespace AcidRainHeroes
                         // a drop. This lets the actor manager put the survivor back.
                         foreach (Actor actor in actorManager.actorList)
                         {
-                            // NoRescue is treated as carrying a child, the same rule the Stand
-                            // state uses.
-                            if (actor.actorType == "InjuredChild" && rescueState == RescueState.NoRescue)
+                            // A carried child is dropped, the same rule the Stand state uses.
+                            if (actor.actorType == "InjuredChild" && rescueState == RescueState.CarryChild)
                             {
                                 rescueState = RescueState.DroppedChild;
                             }

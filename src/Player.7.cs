@@ -396,8 +396,8 @@ namespace AcidRainHeroes
                         else
                         {
                             // rescueState picks the carried standing pose. Any rescueState other
-                            // than RescueChild or CarryAdult falls through to the plain stand.
-                            if (rescueState == RescueState.RescueChild)
+                            // than CarryChild or CarryAdult falls through to the plain stand.
+                            if (rescueState == RescueState.CarryChild)
                             {
                                 switch (animationControl)
                                 {
@@ -933,9 +933,9 @@ namespace AcidRainHeroes
                         }
                         else
                         {
-                            // Any rescueState other than RescueChild or CarryAdult falls through
+                            // Any rescueState other than CarryChild or CarryAdult falls through
                             // to the idle loop below.
-                            if (rescueState == RescueState.RescueChild)
+                            if (rescueState == RescueState.CarryChild)
                             {
                                 switch (animationControl)
                                 {

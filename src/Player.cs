@@ -308,9 +308,9 @@ namespace AcidRainHeroes
             // sprite.
             PlayerCollisionRect = new Rectangle((int)PlayerPos.X - 30 + 6, (int)PlayerPos.Y - 60, 41, 104);
             playerScale = 1.0f;
-            // During StartUp and Intro the hero starts fully transparent. In every other mission
+            // During StartUp and Prelude the hero starts fully transparent. In every other mission
             // state it starts fully visible.
-            if (StaticGameStates.missionState == StaticGameStates.MissionState.StartUp || StaticGameStates.missionState == StaticGameStates.MissionState.Intro)
+            if (StaticGameStates.missionState == StaticGameStates.MissionState.StartUp || StaticGameStates.missionState == StaticGameStates.MissionState.Prelude)
             {
                 playerAlpha = 0.0f;
             }

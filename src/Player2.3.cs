@@ -144,9 +144,9 @@ namespace AcidRainHeroes
                     else //overall state is main map and we aren't tapping binos or cell phone, this tells us what main map mode we are in
                     {
 
-                        // After death or at GameEnd the player gets no movement and the camera
+                        // After death or at EndGame the player gets no movement and the camera
                         // does not follow. The animation and flare updates below still run.
-                        if (animationState != AnimationState.Death && StaticGameStates.missionState != StaticGameStates.MissionState.GameEnd)
+                        if (animationState != AnimationState.Death && StaticGameStates.missionState != StaticGameStates.MissionState.EndGame)
                         {
                             GetInput(elapsed);
 
@@ -210,7 +210,7 @@ namespace AcidRainHeroes
                         playerSpeed = new Vector2(maxPlayerSpeed, maxPlayerSpeed);
                         frameRate = playerSpeed.X * runFramerateFactor;
                         { //this if statement is for child rescue animations, otherwise, p2 is on the screen running around, and all this does is attach the child animation with the run speed
-                            if (rescueState == RescueState.RescueChild)
+                            if (rescueState == RescueState.CarryChild)
                             {
                                 animationState = AnimationState.RescueChildRunning;
                             }
@@ -237,7 +237,7 @@ namespace AcidRainHeroes
                         playerSpeed = new Vector2(leftStick.Length() * maxPlayerSpeed,
                             leftStick.Length() * maxPlayerSpeed);  //if the stick is out 0.2f to 0.9f the stick sensitivity on speed is turned on
                         frameRate = playerSpeed.X * 10.0f;
-                        if (rescueState == RescueState.RescueChild)
+                        if (rescueState == RescueState.CarryChild)
                         {
                             animationState = AnimationState.RescueChildWalking;
                         }
@@ -389,7 +389,7 @@ namespace AcidRainHeroes
                         playerSpeed = new Vector2(maxPlayerSpeed, maxPlayerSpeed);
                         frameRate = playerSpeed.X * runFramerateFactor;
 
-                        if (rescueState == RescueState.RescueChild)
+                        if (rescueState == RescueState.CarryChild)
                         {
                             // The cave flare is on only when the player moves without carrying
                             // anyone. It keeps its last value while standing.
@@ -414,7 +414,7 @@ namespace AcidRainHeroes
                         playerSpeed = new Vector2(leftStick.Length() * maxPlayerSpeed,
                             leftStick.Length() * maxPlayerSpeed);  //if the stick is out 0.2f to 0.9f the stick sensitivity on speed is turned on
                         frameRate = playerSpeed.X * 10.0f;
-                        if (rescueState == RescueState.RescueChild)
+                        if (rescueState == RescueState.CarryChild)
                         {
                             caveFlareOn = false;
                             caveAnimationState = CaveAnimationState.RescueChildWalking;

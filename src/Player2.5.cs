@@ -5,9 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using RolePlayingGameData;
-using RPGLibrary.SpriteClasses;
-using RPGLibrary;
 using System.Xml.Linq;
 
 namespace AcidRainHeroes
@@ -673,9 +670,9 @@ namespace AcidRainHeroes
 							case CaveAnimationState.Stand:
 								#region Player Standing, Injured on Ground
 								// The drop state set on a standing hit depends on what is carried:
-								// Nothing becomes DroppedChild and CarryAdult becomes
+								// CarryChild becomes DroppedChild and CarryAdult becomes
 								// DroppedAdult. Other rescue states are left unchanged.
-								if (rescueState == RescueState.Nothing)
+								if (rescueState == RescueState.CarryChild)
 								{
 									if (StaticGameVariables.Player2Attacked)
 									{
@@ -925,11 +922,11 @@ namespace AcidRainHeroes
 									{
 										if (actor.actorType == "InjuredChild")
 										{
-											// An injured child is dropped only while no adult is
-											// being carried. An adult is dropped only from the
+											// An injured child is dropped only while it is being
+											// carried. An adult is dropped only from the
 											// CarryAdult state, so an earlier drop is never
 											// overwritten.
-											if(rescueState == RescueState.Nothing){ rescueState = RescueState.DroppedChild; }
+											if(rescueState == RescueState.CarryChild){ rescueState = RescueState.DroppedChild; }
 										}
 										else if (actor.actorType == "InjuredMan")
 										{

@@ -4,16 +4,12 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using AcidRainHeroes.Particle;
 using Microsoft.Xna.Framework.Media;
 
 
 namespace AcidRainHeroes
 {
     using Keys = Microsoft.Xna.Framework.Input.Keys;
-    using EnumPhysicsState = PhysicsBody.EnumPhysicsState;
-    using EnumMorph = Ability.EnumMorph;
-    using EnumAbilityState = Ability.EnumAbilityState;
 
     public partial class Player2 : DrawableGameComponent
     {

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 #endregion
 
@@ -687,7 +686,7 @@ namespace AcidRainHeroes
                                     break;
                             }
                         }
-                        else if (rescueState == RescueState.RescueChild) // Draw the child rescue animation
+                        else if (rescueState == RescueState.CarryChild) // Draw the child rescue animation
                         {
                             // Logic for controlling the direction of the player
                             switch (animationControl)
@@ -1694,7 +1693,7 @@ namespace AcidRainHeroes
                                     break;
                             }
                         }
-                        else if (rescueState == RescueState.RescueChild) // Draw the child rescue animation
+                        else if (rescueState == RescueState.CarryChild) // Draw the child rescue animation
                         {
                             // Logic for controlling the direction of the player
                             switch (animationControl)

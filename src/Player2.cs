@@ -202,9 +202,9 @@ namespace AcidRainHeroes
 
             playerScale = 1f;
 
-            // In the StartUp and AbletonArmy missions the player starts fully transparent. In
+            // In the StartUp and Prelude missions the player starts fully transparent. In
             // every other mission it starts fully opaque.
-            if (StaticGameStates.missionState == StaticGameStates.MissionState.StartUp || StaticGameStates.missionState == StaticGameStates.MissionState.AbletonArmy)
+            if (StaticGameStates.missionState == StaticGameStates.MissionState.StartUp || StaticGameStates.missionState == StaticGameStates.MissionState.Prelude)
             {
                 playerAlpha = 0;
             }

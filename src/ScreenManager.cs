@@ -521,8 +521,8 @@ namespace AcidRainHeroes
             // renaming either class stops this from happening.
             if (screenClassName == "PauseMenuScreen" || screenClassName == "MessageBoxScreen")
             {
-                // MainMap and After share the main-map resume flag. CaveMap uses its own flag.
-                if (StaticGameStates.mapState == StaticGameStates.MapState.MainMap || StaticGameStates.mapState == StaticGameStates.MapState.After)
+                // MainMap and TentMap share the main-map resume flag. CaveMap uses its own flag.
+                if (StaticGameStates.mapState == StaticGameStates.MapState.MainMap || StaticGameStates.mapState == StaticGameStates.MapState.TentMap)
                 {
                     GameplayScreen.ComponentsMainMapPauseResume = true;
                 }
@@ -566,7 +566,7 @@ namespace AcidRainHeroes
             // strongly it covers the screen.
             spriteBatch.Draw(blankTexture,
                              new Rectangle(0, 0, viewport.Width, viewport.Height),
-                             new Color(48, 62, 82, (byte)alpha));
+                             new Color(48, 62, 82, alpha));
 
             spriteBatch.End();
         }

@@ -232,7 +232,7 @@ namespace AcidRainHeroes
             
             pixieDustTimer += elapsed;
 
-            if (StaticGameVariables.IsSplitScreenOn && StaticGameStates.splitScreenUserChoice == ScreenDivisionChoice.VERTICAL)
+            if (StaticGameVariables.IsSplitScreenOn && StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenUserChoice.Vertical)
             {
                 // With a vertical split each viewport is half the width, so shifting left by a
                 // quarter of the full width centres the chest in its half.
@@ -877,7 +877,7 @@ namespace AcidRainHeroes
             {
                 float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
 
-                if (StaticGameVariables.IsSplitScreenOn && StaticGameStates.splitScreenUserChoice == ScreenDivisionChoice.VERTICAL)
+                if (StaticGameVariables.IsSplitScreenOn && StaticGameStates.splitScreenUserChoice == StaticGameStates.SplitScreenUserChoice.Vertical)
                 {
                     // Vertical split halves the width, so coins shift left by a quarter of the
                     // screen, as the chest does.
