@@ -101,9 +101,9 @@ namespace AcidRainHeroes
                     }
                     else
                     {
-                        // Movement is blocked during the StartUp mission state. On the tent map,
-                        // TentMapStartUp drives the player instead.
-                        if (animationState != AnimationState.Death && StaticGameStates.missionState != StaticGameStates.MissionState.StartUp)
+                        // After death or at EndGame the player gets no movement and the camera
+                        // does not follow. On the tent map, TentMapStartUp wakes the player.
+                        if (animationState != AnimationState.Death && StaticGameStates.missionState != StaticGameStates.MissionState.EndGame)
                         {
                             GetInput(elapsed);
                             CameraPlayerAttach();
