@@ -1902,10 +1902,11 @@ namespace AcidRainHeroes
 
                         survivalKitState = SurvivalKitState.WaitForCollision;
 
-                        // After a kit drop, the final mission on the main map goes to the final
-                        // rescue. Otherwise it goes to the cave if requested, or back to actors.
+                        // After a kit drop, the final mission on the main map goes back to the final
+                        // rescue while the hero carries the child. Otherwise it goes to the cave if
+                        // requested, or back to actors.
                         if (StaticGameStates.missionState == StaticGameStates.MissionState.FinalMission &&
-                            player.rescueState == Player.RescueState.Rescue && StaticGameStates.mapState == StaticGameStates.MapState.MainMap)
+                            player.rescueState == Player.RescueState.CarryChild && StaticGameStates.mapState == StaticGameStates.MapState.MainMap)
                         {
                             caughtPattern = CaughtPattern.None;
                             seekState = SeekState.SeekFinalRescue;
