@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using AcidRainHeroes;
 using Microsoft.Xna.Framework;
@@ -143,6 +145,54 @@ namespace AcidRainHeroes.Tests
                 Screens.GetScreens().Last().HandleInput(input);
                 Game.RunOneFrame();
             });
+        }
+
+        /// <summary>
+        /// Holds keys down on MonoGame's keyboard, which the heroes and the second player's join
+        /// read for themselves (Keyboard.GetState) rather than through InputState; no keys lets
+        /// them all go. The keys go into MonoGame's own list of pressed keys, where SDL's key
+        /// events put them.
+        /// </summary>
+        public void Hold(params Keys[] keys)
+        {
+            Do(() =>
+            {
+                List<Keys> pressed = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                pressed.Clear();
+                pressed.AddRange(keys);
+            });
+        }
+
+        /// <summary>
+        /// Holds keys down while frames run until the condition holds; false when it never did.
+        /// </summary>
+        public bool HoldUntil(Func<bool> condition, int maxFrames, params Keys[] keys)
+        {
+            Hold(keys);
+            try
+            {
+                return FramesUntil(condition, maxFrames);
+            }
+            finally
+            {
+                Hold();
+            }
+        }
+
+        /// <summary>
+        /// The newest game component of a type (that matches), read on the game's thread.
+        /// </summary>
+        public T Component<T>(Func<T, bool> match = null)
+        {
+            return Get(() => Find(match));
+        }
+
+        /// <summary>
+        /// The newest game component of a type (that matches); on the game's thread only.
+        /// </summary>
+        public T Find<T>(Func<T, bool> match = null)
+        {
+            return Game.Components.OfType<T>().Last(component => match == null || match(component));
         }
 
         /// <summary>

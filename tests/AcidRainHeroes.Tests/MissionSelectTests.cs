@@ -15,21 +15,6 @@ namespace AcidRainHeroes.Tests
             this.game = game;
         }
 
-        /// <summary>
-        /// Walks the hero onto the tent's way out, as GameplayScreen checks it, until the main map
-        /// is entered.
-        /// </summary>
-        bool LeaveTheTent()
-        {
-            game.Do(() => GameplayScreen.ExitTent = true);
-            return game.FramesUntil(() =>
-            {
-                Player.PlayerPos = new Vector2(Terrain.tentInsideRect.Left + 125,
-                    Terrain.tentInsideRect.Bottom - (Player.PlayerRect.Height - 130) + 50);
-                return StaticGameStates.mapState == StaticGameStates.MapState.MainMap;
-            }, 300);
-        }
-
         [Fact]
         public void AChosenMissionIsTheOnePlayedOnLeavingTheTent()
         {
@@ -57,7 +42,9 @@ namespace AcidRainHeroes.Tests
             }
             Assert.Equal(StaticGameStates.MissionState.StartUp, game.Get(() => StaticGameStates.missionState));
 
-            Assert.True(LeaveTheTent());
+            // The way out is open, as the helicopter's call opens it; the hero walks down to it.
+            game.Do(() => GameplayScreen.ExitTent = true);
+            Assert.True(game.HoldUntil(() => StaticGameStates.mapState == StaticGameStates.MapState.MainMap, 300, Keys.S));
             Assert.Equal(StaticGameStates.MissionState.InjuredChild, game.Get(() => StaticGameStates.missionState));
         }
     }

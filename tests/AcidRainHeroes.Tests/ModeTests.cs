@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using AcidRainHeroes;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -25,35 +24,13 @@ namespace AcidRainHeroes.Tests
         }
 
         /// <summary>
-        /// Holds keys down on the keyboard device, which the heroes and the second player's join
-        /// read for themselves (Keyboard.GetState); no keys lets them all go.
-        /// </summary>
-        void HoldKeys(params Keys[] keys)
-        {
-            game.Do(() =>
-            {
-                List<Keys> held = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-                held.Clear();
-                held.AddRange(keys);
-            });
-        }
-
-        /// <summary>
-        /// The running game's component of that type (the newest, when play was started again).
-        /// </summary>
-        T Component<T>()
-        {
-            return game.Get(() => game.Game.Components.OfType<T>().Last());
-        }
-
-        /// <summary>
         /// Sets the MultiPlayer screen's options, starts a New Game from the main menu and closes
         /// the opening text with Space, which starts the story (StartUp).
         /// </summary>
         void StartPlay(bool story, bool twoPlayers = false, bool splitScreen = false, bool autoSwitch = false,
             StaticGameStates.SplitScreenUserChoice choice = StaticGameStates.SplitScreenUserChoice.Vertical)
         {
-            HoldKeys();
+            game.Hold();
             game.Do(() =>
             {
                 StaticGameVariables.MissionStory = story;
@@ -104,15 +81,7 @@ namespace AcidRainHeroes.Tests
         /// </summary>
         void LeaveTheTent()
         {
-            HoldKeys(Keys.S);
-            try
-            {
-                Assert.True(game.FramesUntil(() => StaticGameStates.mapState == StaticGameStates.MapState.MainMap, 300));
-            }
-            finally
-            {
-                HoldKeys();
-            }
+            Assert.True(game.HoldUntil(() => StaticGameStates.mapState == StaticGameStates.MapState.MainMap, 300, Keys.S));
         }
 
         [Fact]
@@ -163,7 +132,7 @@ namespace AcidRainHeroes.Tests
         public void PauseStopsPlayAndResumeRunsItAgain()
         {
             StartPlay(story: false);
-            Player player = Component<Player>();
+            Player player = game.Component<Player>();
 
             game.Press(Keys.Escape);
             game.WaitForScreen<PauseMenuScreen>();
@@ -208,7 +177,7 @@ namespace AcidRainHeroes.Tests
 
             // Bear Trap's three survivors die (as acid rain kills them): the challenge ends
             // incomplete and Endless Hoard, a cave challenge, follows.
-            ActorManager actors = Component<ActorManager>();
+            ActorManager actors = game.Component<ActorManager>();
             Assert.True(game.FramesUntil(() => actors.actorList.Count == 3, 60));
             game.Do(() => actors.actorList.ForEach(actor => actor.ActorHealth = 0));
 
@@ -222,19 +191,19 @@ namespace AcidRainHeroes.Tests
         {
             StartPlay(story: true, twoPlayers: true, splitScreen: true, autoSwitch: true,
                 choice: StaticGameStates.SplitScreenUserChoice.Horizontal);
-            Player2 player2 = Component<Player2>();
+            Player2 player2 = game.Component<Player2>();
 
             // Moving wakes the hero, and the tutorial begins.
-            HoldKeys(Keys.S);
+            game.Hold(Keys.S);
             game.Frames(5);
-            HoldKeys();
+            game.Hold();
 
             // The tutorial's messages close with Space, Z or C; closing the first one calls for
             // player two, who joins with Enter.
             Assert.True(PlayUntil(() => GameplayScreen.checkForPlayer2, Keys.Space));
-            HoldKeys(Keys.Enter);
+            game.Hold(Keys.Enter);
             Assert.True(game.FramesUntil(() => player2.Enabled, 30));
-            HoldKeys();
+            game.Hold();
             Assert.True(PlayUntil(() => StaticGameVariables.TutorialComplete && !GameplayScreen.GameMessageOn, Keys.Space, Keys.Z, Keys.C));
 
             // The way out opens as the helicopter's first call leaves it.
@@ -270,7 +239,7 @@ namespace AcidRainHeroes.Tests
         {
             // Every story mission complete, as MissionManager.CompleteAllMissions leaves them
             // when the final mission unlocks: Mission Select offers only the final one, "Hero".
-            HoldKeys();
+            game.Hold();
             game.Do(() =>
             {
                 StaticGameVariables.MissionStory = true;
@@ -297,10 +266,10 @@ namespace AcidRainHeroes.Tests
             // The long walks are cut short: the hero is put at the cave's mouth, then at the
             // child, then at the way out; the helicopter circles the cave's mouth meanwhile, where
             // the mission sends it.
-            Terrain terrain = Component<Terrain>();
-            Helicopter helicopter = Component<Helicopter>();
-            ActorManager actors = Component<ActorManager>();
-            Player player = Component<Player>();
+            Terrain terrain = game.Component<Terrain>();
+            Helicopter helicopter = game.Component<Helicopter>();
+            ActorManager actors = game.Component<ActorManager>();
+            Player player = game.Component<Player>();
             Assert.True(game.FramesUntil(() =>
             {
                 if (StaticGameStates.mapState == StaticGameStates.MapState.CaveMap)

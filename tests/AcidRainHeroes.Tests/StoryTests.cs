@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using AcidRainHeroes;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -19,12 +18,6 @@ namespace AcidRainHeroes.Tests
     {
         const int NewGame = 0;
 
-        /// <summary>
-        /// The heroes and the cinematics read MonoGame's keyboard themselves, not InputState. A
-        /// held key goes into MonoGame's own list of pressed keys, where SDL's key events put it.
-        /// </summary>
-        static readonly FieldInfo PressedKeys = typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static);
-
         readonly GameDriver game;
 
         public StoryTests(GameDriver game)
@@ -36,15 +29,15 @@ namespace AcidRainHeroes.Tests
         public void TheHeroSleepsInTheTentUntilMovedWithTheKeysThenWakesForTheTutorial()
         {
             StartStory();
-            Player player = Component<Player>();
+            Player player = game.Component<Player>();
             game.Frames(5);
             Assert.Equal(Player.AnimationState.Sleep, game.Get(() => player.animationState));
 
-            Assert.True(HoldUntil(() => Player.PlayerPos.X > GameplayScreen.PlayerStartPos.X, 10, Keys.D));
+            Assert.True(game.HoldUntil(() => Player.PlayerPos.X > GameplayScreen.PlayerStartPos.X, 10, Keys.D));
 
             Assert.NotEqual(Player.AnimationState.Sleep, game.Get(() => player.animationState));
             Assert.True(game.FramesUntil(() => Player.playerAlpha >= 1, 60));
-            Assert.True(game.FramesUntil(() => Find<GameMessage>(message => message.messageChoice == GameMessage.MessageChoice.TutorialOpening).Visible, 10));
+            Assert.True(game.FramesUntil(() => game.Find<GameMessage>(message => message.messageChoice == GameMessage.MessageChoice.TutorialOpening).Visible, 10));
         }
 
         [Fact]
@@ -52,7 +45,7 @@ namespace AcidRainHeroes.Tests
         {
             StartStory();
             LeaveTheTent();
-            MissionManager missionManager = Component<MissionManager>();
+            MissionManager missionManager = game.Component<MissionManager>();
             int flares = game.Get(() => StaticGameVariables.NumOfFlares);
 
             // Both survivors have reached the basket, which counts them as Actor does.
@@ -67,7 +60,7 @@ namespace AcidRainHeroes.Tests
                 "no reward cinematic with its chest");
             Assert.Equal(flares + 1, game.Get(() => StaticGameVariables.NumOfFlares));
 
-            Assert.True(HoldUntil(() => StaticGameStates.missionState == StaticGameStates.MissionState.CaveEntrance, 600, Keys.Space));
+            Assert.True(game.HoldUntil(() => StaticGameStates.missionState == StaticGameStates.MissionState.CaveEntrance, 600, Keys.Space));
             Assert.True(game.Get(() => StaticGameVariables.FatherAndSonComplete));
             Assert.True(game.FramesUntil(() => StaticGameVariables.CaveCollisionOn, 10));
         }
@@ -77,7 +70,7 @@ namespace AcidRainHeroes.Tests
         {
             StartStory();
             LeaveTheTent();
-            Helicopter helicopter = Component<Helicopter>();
+            Helicopter helicopter = game.Component<Helicopter>();
             int total = game.Get(() => StaticGameVariables.NumOfRescuesTotal);
 
             // The hero has led both survivors into the pick-up zone, and the helicopter is over
@@ -86,7 +79,7 @@ namespace AcidRainHeroes.Tests
             {
                 Vector2 zone = new Vector2(Terrain.pickUpZoneCollisionRect.Center.X, Terrain.pickUpZoneCollisionRect.Center.Y);
                 Player.PlayerPos = zone + new Vector2(30, 0);
-                foreach (Actor actor in Find<ActorManager>().actorList)
+                foreach (Actor actor in game.Find<ActorManager>().actorList)
                     actor.actorPos = zone;
                 helicopter.heliPos = new Vector2(270, Terrain.TotalMapHeight - 750);
             });
@@ -101,13 +94,13 @@ namespace AcidRainHeroes.Tests
         {
             StartStory();
             LeaveTheTent();
-            Player player = Component<Player>();
+            Player player = game.Component<Player>();
 
             game.Do(() => Player.PlayerHealth = 0);
 
             Assert.True(game.FramesUntil(() => player.animationState == Player.AnimationState.Death && player.DeathCinematic.Visible, 10));
             // Space cuts the cinematic short; left alone it closes itself after 4 s.
-            Assert.True(HoldUntil(() => player.animationState != Player.AnimationState.Death, 600, Keys.Space));
+            Assert.True(game.HoldUntil(() => player.animationState != Player.AnimationState.Death, 600, Keys.Space));
             Assert.Equal(Player.PlayerMaxHealth, game.Get(() => Player.PlayerHealth));
             Assert.Equal(GameplayScreen.PlayerStartPos, game.Get(() => Player.PlayerPos));
             Assert.False(game.Get(() => player.DeathCinematic.Visible));
@@ -126,9 +119,9 @@ namespace AcidRainHeroes.Tests
             LeaveTheTent();
             Assert.True(game.FramesUntil(() => StaticGameStates.missionState == StaticGameStates.MissionState.CaveEntrance && StaticGameVariables.CaveCollisionOn, 10));
             CloseDialog();
-            Terrain terrain = Component<Terrain>();
-            Helicopter helicopter = Component<Helicopter>();
-            List<Actor> actors = Component<ActorManager>().actorList;
+            Terrain terrain = game.Component<Terrain>();
+            Helicopter helicopter = game.Component<Helicopter>();
+            List<Actor> actors = game.Component<ActorManager>().actorList;
 
             game.Do(() => Player.PlayerPos = new Vector2(terrain.caveOutsideRect.Center.X, terrain.caveOutsideRect.Center.Y));
 
@@ -153,7 +146,7 @@ namespace AcidRainHeroes.Tests
             StartStory(trial: true, keepSaveDevice: true);
             LeaveTheTent();
             EndMission();
-            Assert.True(Component<GameMessage>(message => message.messageChoice == GameMessage.MessageChoice.GameSaveDisabled).Enabled);
+            Assert.True(game.Component<GameMessage>(message => message.messageChoice == GameMessage.MessageChoice.GameSaveDisabled).Enabled);
             Assert.False(game.Get(() => saveDevice.FileExists(Engine.FileName)));
 
             StartStory(trial: false, keepSaveDevice: true);
@@ -170,12 +163,12 @@ namespace AcidRainHeroes.Tests
         public void AHeroCarryingTheChildDropsItWhenHit()
         {
             StartStory(twoPlayers: true);
-            Player player = Component<Player>();
-            Player2 player2 = Component<Player2>();
+            Player player = game.Component<Player>();
+            Player2 player2 = game.Component<Player2>();
 
             // A tutorial message closing asks for player two, who joins with Enter.
             game.Do(() => GameplayScreen.checkForPlayer2 = true);
-            Assert.True(HoldUntil(() => player2.Enabled, 10, Keys.Enter));
+            Assert.True(game.HoldUntil(() => player2.Enabled, 10, Keys.Enter));
             game.Do(() => StaticGameVariables.FatherAndSonComplete = true);
             LeaveTheTent();
 
@@ -183,7 +176,7 @@ namespace AcidRainHeroes.Tests
 
             Assert.True(game.FramesUntil(() => StaticGameVariables.CaveCollisionOn, 10));
             CloseDialog();
-            Terrain terrain = Component<Terrain>();
+            Terrain terrain = game.Component<Terrain>();
             game.Do(() => Player.PlayerPos = new Vector2(terrain.caveOutsideRect.Center.X, terrain.caveOutsideRect.Center.Y));
             Assert.True(game.FramesUntil(() => StaticGameStates.mapState == StaticGameStates.MapState.CaveMap, 10));
 
@@ -246,9 +239,9 @@ namespace AcidRainHeroes.Tests
         /// </summary>
         void LeaveTheTent()
         {
-            MissionManager missionManager = Component<MissionManager>();
-            Helicopter helicopter = Component<Helicopter>();
-            Terrain terrain = Component<Terrain>();
+            MissionManager missionManager = game.Component<MissionManager>();
+            Helicopter helicopter = game.Component<Helicopter>();
+            Terrain terrain = game.Component<Terrain>();
             game.Do(() => StaticGameVariables.TutorialComplete = true);
             Assert.True(game.FramesUntil(() => missionManager.inMissionState == MissionManager.InMissionState.ChangeMission, 10));
 
@@ -282,44 +275,8 @@ namespace AcidRainHeroes.Tests
         void EndMission()
         {
             StaticGameStates.MissionState mission = game.Get(() => StaticGameStates.missionState);
-            game.Do(() => Find<ActorManager>().actorList.Clear());
+            game.Do(() => game.Find<ActorManager>().actorList.Clear());
             Assert.True(game.FramesUntil(() => StaticGameStates.missionState != mission, 10));
-        }
-
-        bool HoldUntil(Func<bool> condition, int maxFrames, params Keys[] keys)
-        {
-            Hold(keys);
-            try
-            {
-                return game.FramesUntil(condition, maxFrames);
-            }
-            finally
-            {
-                Hold();
-            }
-        }
-
-        void Hold(params Keys[] keys)
-        {
-            game.Do(() =>
-            {
-                List<Keys> pressed = (List<Keys>)PressedKeys.GetValue(null);
-                pressed.Clear();
-                pressed.AddRange(keys);
-            });
-        }
-
-        T Component<T>(Func<T, bool> match = null)
-        {
-            return game.Get(() => Find(match));
-        }
-
-        /// <summary>
-        /// The one game component of a type (that matches), read on the game's thread.
-        /// </summary>
-        T Find<T>(Func<T, bool> match = null)
-        {
-            return game.Game.Components.OfType<T>().Single(component => match == null || match(component));
         }
     }
 }
