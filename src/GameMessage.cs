@@ -510,7 +510,7 @@ namespace AcidRainHeroes
             if (messageScreen == GameMessage.MessageScreen.MessageDown)
             {
                 //on start game
-                if (StaticGameStates.missionState == StaticGameStates.MissionState.StartUp)
+                if (StaticGameStates.missionState == StaticGameStates.MissionState.Prelude)
                 {
                      //zoom camera to full screen when mission starts  
                         ScreenManager.Camera.Position.X = GameplayScreen.PlayerStartPos.X - 1920 / 3;

@@ -157,7 +157,7 @@ namespace AcidRainHeroes
                     }
                 }
 
-                if (StaticGameStates.mapState == StaticGameStates.MapState.MainMap &&
+                if (StaticGameStates.mapState == StaticGameStates.MapState.TentMap &&
                     StaticGameStates.missionState == StaticGameStates.MissionState.StartUp)
                 {
                     // This runs after input, so startup logic can override what input set this

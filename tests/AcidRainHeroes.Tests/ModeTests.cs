@@ -170,6 +170,10 @@ namespace AcidRainHeroes.Tests
             StartPlay(story: false, twoPlayers: true);
             Assert.Equal(StaticGameStates.MissionChallengeState.StartUp, game.Get(() => StaticGameStates.missionChallengeState));
 
+            // Closing the opening text called for player two, who joins with Enter.
+            Player2 player2 = game.Component<Player2>();
+            Assert.True(game.HoldUntil(() => player2.Enabled, 30, Keys.Enter));
+
             LeaveTheTent();
 
             Assert.Equal(StaticGameStates.MissionChallengeState.BearTrap, game.Get(() => StaticGameStates.missionChallengeState));
@@ -193,16 +197,11 @@ namespace AcidRainHeroes.Tests
                 choice: StaticGameStates.SplitScreenUserChoice.Horizontal);
             Player2 player2 = game.Component<Player2>();
 
-            // Moving wakes the hero, and the tutorial begins.
+            // Closing the opening text called for player two, who joins with Enter; moving wakes
+            // the hero, and the tutorial begins. Its messages close with Space, Z or C.
+            Assert.True(game.HoldUntil(() => player2.Enabled, 30, Keys.Enter));
             game.Hold(Keys.S);
             game.Frames(5);
-            game.Hold();
-
-            // The tutorial's messages close with Space, Z or C; closing the first one calls for
-            // player two, who joins with Enter.
-            Assert.True(PlayUntil(() => GameplayScreen.checkForPlayer2, Keys.Space));
-            game.Hold(Keys.Enter);
-            Assert.True(game.FramesUntil(() => player2.Enabled, 30));
             game.Hold();
             Assert.True(PlayUntil(() => StaticGameVariables.TutorialComplete && !GameplayScreen.GameMessageOn, Keys.Space, Keys.Z, Keys.C));
 

@@ -166,8 +166,7 @@ namespace AcidRainHeroes.Tests
             Player player = game.Component<Player>();
             Player2 player2 = game.Component<Player2>();
 
-            // A tutorial message closing asks for player two, who joins with Enter.
-            game.Do(() => GameplayScreen.checkForPlayer2 = true);
+            // Closing the opening text asked for player two, who joins with Enter.
             Assert.True(game.HoldUntil(() => player2.Enabled, 10, Keys.Enter));
             game.Do(() => StaticGameVariables.FatherAndSonComplete = true);
             LeaveTheTent();
