@@ -148,6 +148,20 @@ namespace AcidRainHeroes.Tests
         }
 
         /// <summary>
+        /// In play, closes the opening text with Space, which starts the story (StartUp).
+        /// </summary>
+        public void CloseTheOpeningText()
+        {
+            Assert.True(FramesUntil(() => GameplayScreen.GameMessageOn));
+            for (int i = 0; i < 10 && Get(() => StaticGameStates.missionState) == StaticGameStates.MissionState.Prelude; i++)
+            {
+                Press(Keys.Space);
+                Frames(10);
+            }
+            Assert.Equal(StaticGameStates.MissionState.StartUp, Get(() => StaticGameStates.missionState));
+        }
+
+        /// <summary>
         /// Holds keys down on MonoGame's keyboard, which the heroes and the second player's join
         /// read for themselves (Keyboard.GetState) rather than through InputState; no keys lets
         /// them all go. The keys go into MonoGame's own list of pressed keys, where SDL's key

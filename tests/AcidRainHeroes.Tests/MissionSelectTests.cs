@@ -34,13 +34,7 @@ namespace AcidRainHeroes.Tests
             game.ChooseEntry(1);
             game.WaitForScreen<GameplayScreen>(1200);
 
-            // The opening text is closed with Space, which starts the story.
-            for (int i = 0; i < 10 && game.Get(() => StaticGameStates.missionState) != StaticGameStates.MissionState.StartUp; i++)
-            {
-                game.Press(Keys.Space);
-                game.Frames(60);
-            }
-            Assert.Equal(StaticGameStates.MissionState.StartUp, game.Get(() => StaticGameStates.missionState));
+            game.CloseTheOpeningText();
 
             // The way out is open, as the helicopter's call opens it; the hero walks down to it.
             game.Do(() => GameplayScreen.ExitTent = true);

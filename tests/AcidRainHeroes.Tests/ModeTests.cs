@@ -45,18 +45,7 @@ namespace AcidRainHeroes.Tests
             Assert.True(game.FramesUntil(() => !game.Screens.TitleThemeFadeIn));
             game.ChooseEntry(NewGame);
             game.WaitForScreen<GameplayScreen>(1200);
-            CloseTheOpeningText();
-        }
-
-        void CloseTheOpeningText()
-        {
-            Assert.True(game.FramesUntil(() => GameplayScreen.GameMessageOn));
-            for (int i = 0; i < 10 && game.Get(() => StaticGameStates.missionState) == StaticGameStates.MissionState.Prelude; i++)
-            {
-                game.Press(Keys.Space);
-                game.Frames(10);
-            }
-            Assert.Equal(StaticGameStates.MissionState.StartUp, game.Get(() => StaticGameStates.missionState));
+            game.CloseTheOpeningText();
         }
 
         /// <summary>
@@ -258,7 +247,7 @@ namespace AcidRainHeroes.Tests
             game.WaitForScreen<MissionSelectScreen>();
             game.ChooseEntry(0);
             game.WaitForScreen<GameplayScreen>(1200);
-            CloseTheOpeningText();
+            game.CloseTheOpeningText();
             LeaveTheTent();
             Assert.Equal(StaticGameStates.MissionState.FinalMission, game.Get(() => StaticGameStates.missionState));
 

@@ -226,9 +226,7 @@ namespace AcidRainHeroes.Tests
             game.ChooseEntry(NewGame);
             game.WaitForScreen<GameplayScreen>(1200);
 
-            Assert.True(game.FramesUntil(() => GameplayScreen.GameMessageOn, 10));
-            game.Press(Keys.Space);
-            Assert.True(game.FramesUntil(() => StaticGameStates.missionState == StaticGameStates.MissionState.StartUp, 300));
+            game.CloseTheOpeningText();
         }
 
         /// <summary>
