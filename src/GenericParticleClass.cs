@@ -399,17 +399,17 @@ namespace AcidRainHeroes
                 GraphicsDevice.Viewport = Engine.viewPort1;
                 if (nonParallax)
                 {
-                    DrawParticles(ScreenManager.Camera.Transform, true);
+                    DrawParticles(ScreenManager.Camera.Transform);
 
                     if (Engine.DrawSplitScreenParticles)
                     {
                         GraphicsDevice.Viewport = Engine.viewPort2;
-                        DrawParticles(ScreenManager.Camera2.Transform, true);
+                        DrawParticles(ScreenManager.Camera2.Transform);
                     }
                 }
                 else
                 {
-                    DrawParticles(Matrix.Identity, false);
+                    DrawParticles(Matrix.Identity);
                 }
 
                 GraphicsDevice.Viewport = previousViewport;
@@ -421,18 +421,11 @@ namespace AcidRainHeroes
         /// <summary>
         /// Draws the living particles in one sprite batch, with the effect's blend mode.
         /// </summary>
-        private void DrawParticles(Matrix cameraTransform, bool useCamera)
+        private void DrawParticles(Matrix cameraTransform)
         {
             SpriteSortMode sortMode = useZIndex ? SpriteSortMode.BackToFront : SpriteSortMode.Deferred;
 
-            if (useCamera)
-            {
-                spriteBatch.Begin(blendMode, sortMode, SaveStateMode.None, cameraTransform);
-            }
-            else
-            {
-                spriteBatch.Begin(blendMode, sortMode, SaveStateMode.None);
-            }
+            spriteBatch.Begin(blendMode, sortMode, SaveStateMode.None, cameraTransform);
 
             for (int i = 0; i < particles.Length; i++)
             {
