@@ -1823,7 +1823,8 @@ namespace AcidRainHeroes
                 // Checks to make sure that the B button will not bring up the binoculars during each state, 
                 // except on Tent Map and on starting state (set to story "start").
                 // It's the only place that input is read for the player.
-                if (StaticGameStates.missionState != StaticGameStates.MissionState.StartUp)
+                // On starting state B only puts away binoculars picked up in the tent.
+                if (StaticGameStates.missionState != StaticGameStates.MissionState.StartUp || BinocularsOn || BinocularsOn2)
                 {
                     // New push of the B key.
                     // Player 1
@@ -1844,8 +1845,8 @@ namespace AcidRainHeroes
                             }
                             else
                             {
-                                // Can not turn on binoculars in cave.
-                                if (StaticGameStates.mapState != StaticGameStates.MapState.CaveMap)
+                                // Can not turn on binoculars in cave or on starting state.
+                                if (StaticGameStates.mapState != StaticGameStates.MapState.CaveMap && StaticGameStates.missionState != StaticGameStates.MissionState.StartUp)
                                 {
                                     BinocularsOn = true;
                                 }
@@ -1873,8 +1874,8 @@ namespace AcidRainHeroes
                                 }
                                 else
                                 {
-                                    // Can not turn on binoculars in cave.
-                                    if (StaticGameStates.mapState != StaticGameStates.MapState.CaveMap)
+                                    // Can not turn on binoculars in cave or on starting state.
+                                    if (StaticGameStates.mapState != StaticGameStates.MapState.CaveMap && StaticGameStates.missionState != StaticGameStates.MissionState.StartUp)
                                     {
                                         BinocularsOn2 = true;
                                     }

@@ -41,6 +41,25 @@ namespace AcidRainHeroes.Tests
         }
 
         [Fact]
+        public void BinocularsPickedUpInTheTentAtTheStartArePutAwayWithBAndTheHeroWalksOnToThePhone()
+        {
+            StartStory();
+            game.Do(() => StaticGameVariables.TutorialComplete = true);
+
+            Assert.True(game.HoldUntil(() => GameplayScreen.BinocularsOn, 300, Keys.D), "the hero never reached the binoculars");
+            Assert.Equal(StaticGameStates.MissionState.StartUp, game.Get(() => StaticGameStates.missionState));
+
+            game.Press(Keys.B);
+            Assert.True(game.FramesUntil(() => !GameplayScreen.BinocularsOn, 300), "B did not put the binoculars away");
+            // B opens none while the story starts.
+            game.Press(Keys.B);
+            Assert.False(game.Get(() => GameplayScreen.BinocularsOn));
+
+            Assert.True(game.HoldUntil(() => Player.PlayerPos.X < 930, 60, Keys.A));
+            Assert.True(game.HoldUntil(() => GameplayScreen.DialogOn, 120, Keys.W), "the hero never reached the phone");
+        }
+
+        [Fact]
         public void FatherAndSonEndsWithItsRewardChestAndTheCaveMissionFollows()
         {
             StartStory();
