@@ -134,12 +134,13 @@ namespace AcidRainHeroes.Tests
 
         /// <summary>
         /// Hands one press of the keys to the top screen, as a frame's InputState, and runs a
-        /// frame.
+        /// frame. The one keyboard counts for every player, as InputState reads it.
         /// </summary>
         public void Press(params Keys[] keys)
         {
             InputState input = new InputState();
-            input.CurrentKeyboardStates[0] = new KeyboardState(keys);
+            for (int i = 0; i < InputState.MaxInputs; i++)
+                input.CurrentKeyboardStates[i] = new KeyboardState(keys);
             Do(() =>
             {
                 Screens.GetScreens().Last().HandleInput(input);

@@ -43,17 +43,27 @@ namespace AcidRainHeroes.Tests
         [Fact]
         public void BinocularsPickedUpInTheTentAtTheStartArePutAwayWithBAndTheHeroWalksOnToThePhone()
         {
-            StartStory();
+            StartStory(twoPlayers: true);
+            // Closing the opening text asked for player two, who joins with Enter. X resets the
+            // opening zoom: the heroes on one screen are kept inside the camera's last view, and
+            // at the opening zoom the binoculars leave that view far from them.
+            Assert.True(game.HoldUntil(() => game.Find<Player2>().Enabled, 10, Keys.Enter));
+            Assert.True(game.HoldUntil(() => ScreenManager.Camera.scale == 1, 5, Keys.X));
             game.Do(() => StaticGameVariables.TutorialComplete = true);
 
-            Assert.True(game.HoldUntil(() => GameplayScreen.BinocularsOn, 300, Keys.D), "the hero never reached the binoculars");
+            // The keys move both heroes; player two, waking nearer, reaches the binoculars first.
+            Assert.True(game.HoldUntil(() => GameplayScreen.BinocularsOn2, 300, Keys.D), "player two never reached the binoculars");
+            Assert.False(game.Get(() => GameplayScreen.BinocularsOn));
             Assert.Equal(StaticGameStates.MissionState.StartUp, game.Get(() => StaticGameStates.missionState));
+            game.Press(Keys.B);
+            Assert.True(game.FramesUntil(() => !GameplayScreen.BinocularsOn2, 300), "B did not put player two's binoculars away");
 
+            Assert.True(game.HoldUntil(() => GameplayScreen.BinocularsOn, 300, Keys.D), "the hero never reached the binoculars");
             game.Press(Keys.B);
             Assert.True(game.FramesUntil(() => !GameplayScreen.BinocularsOn, 300), "B did not put the binoculars away");
             // B opens none while the story starts.
             game.Press(Keys.B);
-            Assert.False(game.Get(() => GameplayScreen.BinocularsOn));
+            Assert.False(game.Get(() => GameplayScreen.BinocularsOn || GameplayScreen.BinocularsOn2));
 
             Assert.True(game.HoldUntil(() => Player.PlayerPos.X < 930, 60, Keys.A));
             Assert.True(game.HoldUntil(() => GameplayScreen.DialogOn, 120, Keys.W), "the hero never reached the phone");
