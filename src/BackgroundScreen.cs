@@ -199,14 +199,14 @@ namespace AcidRainHeroes
 
 						cinematicState = CinematicState.List3;
 
-						ScreenManager.handShakeMenuCinematic.PlayCinematic1(2, 3, ScreenManager.handShakeAnimatedTexture1);
+						ScreenManager.handShakeMenuCinematic.PlayCinematic1(2, 0, ScreenManager.handShakeAnimatedTexture1);
 						ScreenManager.handShakeMenuCinematic.PlayCinematic2(ScreenManager.handShakeAnimatedTexture2);
 
-						ScreenManager.trackingMenuCinematic.PlayCinematic1(1, 0, ScreenManager.trackingCine);
+						ScreenManager.trackingMenuCinematic.PlayCinematic1(1, 2, ScreenManager.trackingCine);
 
 						ScreenManager.caveRunCinematic.PlayCinematic1(1, 1, ScreenManager.caveRunTexture);
 
-						ScreenManager.injuredManCinematic.PlayCinematic1(1, 2, ScreenManager.injuredManTexture);
+						ScreenManager.injuredManCinematic.PlayCinematic1(1, 3, ScreenManager.injuredManTexture);
 
 					}
 					break;
