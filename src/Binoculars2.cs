@@ -489,7 +489,7 @@ namespace AcidRainHeroes
                 // Centres the camera on the look point plus half the player's size, with the view
                 // size divided by the zoom scale.
                 ScreenManager.Camera.Position.X = BinocularView.X + (Player2.PlayerRect.Width / ScreenManager.Camera.scale) / 2 -
-                             (screenBounds.Width / ScreenManager.Camera2.scale) / 2;
+                             (screenBounds.Width / ScreenManager.Camera.scale) / 2;
 
                 ScreenManager.Camera.Position.Y = BinocularView.Y + (Player2.PlayerRect.Height / ScreenManager.Camera.scale) / 2 -
                              (screenBounds.Height / ScreenManager.Camera.scale) / 2;
