@@ -1813,8 +1813,7 @@ namespace AcidRainHeroes
         public void ResetEndlessEnemy()
         {
             // This reuses the same instance for endless mode. Health is reset to a fixed 400, not
-            // to the constructor value. Position and deathPauseCounter are not reset here, so
-            // deathPauseCounter is already past 1.5 s the next time the enemy dies.
+            // to the constructor value. Position is not reset here.
             enemyAIState = EnemyNestEnemy.EnemyAIState.Wander;
             attackState = EnemyNestEnemy.AttackState.None;
             attackPlayer = EnemyNestEnemy.AttackPlayer.Player1;
@@ -1822,6 +1821,7 @@ namespace AcidRainHeroes
 
             idleTimer = 0;
             wanderTimer = 0;
+            deathPauseCounter = 0f;
             RemoveDeadCaveEnemy = false;
             CaveEnemyHealth = 400f;
             enemyGoreStainOn = false;

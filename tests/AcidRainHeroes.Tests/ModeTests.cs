@@ -177,6 +177,29 @@ namespace AcidRainHeroes.Tests
             Assert.True(game.FramesUntil(() => StaticGameStates.missionChallengeState == StaticGameStates.MissionChallengeState.EndlessHoard, 600));
             Assert.True(game.FramesUntil(() => StaticGameVariables.CaveCollisionOn, 60));
             Assert.False(game.Get(() => StaticGameVariables.BearTrapComplete));
+
+            // In the cave, a nest the hero comes near sends out its bugs. A bug of an endless nest
+            // that dies is put back at its nest; dying again, it plays its death through once more
+            // before it is put back.
+            Terrain terrain = game.Component<Terrain>();
+            Assert.True(game.FramesUntil(() =>
+            {
+                if (actors.enemyNestList.Any(nest => nest.caveEnemyList.Count > 0))
+                    return true;
+                if (actors.enemyNestList.Count > 0)
+                    Player.PlayerPos = actors.enemyNestList[0].enemyNestPos;
+                else
+                    Player.PlayerPos = new Vector2(terrain.caveOutsideRect.Center.X, terrain.caveOutsideRect.Center.Y);
+                return false;
+            }, 600));
+            EnemyNestEnemy bug = game.Get(() => actors.enemyNestList.First(nest => nest.caveEnemyList.Count > 0).caveEnemyList[0]);
+            for (int death = 0; death < 2; death++)
+            {
+                game.Do(() => bug.CaveEnemyHealth = 0);
+                game.Frames(2);
+                Assert.True(game.Get(() => bug.CaveEnemyHealth <= 0), "the bug was put back without its death");
+                Assert.True(game.FramesUntil(() => bug.CaveEnemyHealth > 0, 200));
+            }
         }
 
         [Fact]
