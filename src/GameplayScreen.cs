@@ -1925,6 +1925,41 @@ namespace AcidRainHeroes
                 }
             }
 
+            if (caveScaryCue != null)
+            {
+                caveScaryCue.Stop(AudioStopOptions.Immediate);
+                caveScaryCue.Dispose();
+                caveScaryCue = null;
+            }
+
+            if (player.FlareBurnCue != null)
+            {
+                player.FlareBurnCue.Stop(AudioStopOptions.Immediate);
+                player.FlareBurnCue.Dispose();
+                player.FlareBurnCue = null;
+            }
+
+            if (player2.FlareBurnCue != null)
+            {
+                player2.FlareBurnCue.Stop(AudioStopOptions.Immediate);
+                player2.FlareBurnCue.Dispose();
+                player2.FlareBurnCue = null;
+            }
+
+            if (player.lightBeamBurnCue != null)
+            {
+                player.lightBeamBurnCue.Stop(AudioStopOptions.Immediate);
+                player.lightBeamBurnCue.Dispose();
+                player.lightBeamBurnCue = null;
+            }
+
+            if (player2.lightBeamBurnCue != null)
+            {
+                player2.lightBeamBurnCue.Stop(AudioStopOptions.Immediate);
+                player2.lightBeamBurnCue.Dispose();
+                player2.lightBeamBurnCue = null;
+            }
+
             // Components leave the game before the lists and content are cleared, so no component
             // updates against unloaded assets.
             CleanupGameComponents();

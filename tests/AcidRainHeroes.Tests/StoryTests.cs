@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using AcidRainHeroes;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -163,6 +165,38 @@ namespace AcidRainHeroes.Tests
             Assert.True(game.FramesUntil(() => StaticGameStates.mapState == StaticGameStates.MapState.MainMap, 10));
             Assert.All(game.Get(() => actors.ToList()), actor => Assert.False(actor.InCave));
             Assert.True(game.Get(() => helicopter.Enabled));
+        }
+
+        [Fact]
+        public void QuittingFromPauseInTheCaveSilencesTheCave()
+        {
+            StartStory();
+            game.Do(() => StaticGameVariables.FatherAndSonComplete = true);
+            LeaveTheTent();
+            Assert.True(game.FramesUntil(() => StaticGameVariables.CaveCollisionOn, 10));
+            CloseDialog();
+            Terrain terrain = game.Component<Terrain>();
+            GameplayScreen gameplay = game.WaitForScreen<GameplayScreen>();
+            game.Do(() => Player.PlayerPos = new Vector2(terrain.caveOutsideRect.Center.X, terrain.caveOutsideRect.Center.Y));
+            Assert.True(game.FramesUntil(() => StaticGameStates.mapState == StaticGameStates.MapState.CaveMap, 10));
+            game.Frames(1);
+            Cue caveScary = (Cue)typeof(GameplayScreen).GetField("caveScaryCue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gameplay);
+            Assert.True(game.Get(() => caveScary.IsPlaying));
+            // The title theme has faded out by then, as a quit during its fade would hold the
+            // menu's fade-in.
+            Assert.True(game.FramesUntil(() => !game.Screens.TitleThemeCue.IsPlaying));
+
+            game.Press(Keys.Escape);
+            game.WaitForScreen<PauseMenuScreen>();
+            game.Press(Keys.Down);
+            game.Press(Keys.Enter);
+            game.WaitForScreen<MessageBoxScreen>();
+            game.Press(Keys.Enter);
+            game.WaitForScreen<MainMenuScreen>();
+            // The menu theme swells back to full, and the cave is silent.
+            Assert.True(game.FramesUntil(() => !game.Screens.TitleThemeFadeIn));
+
+            Assert.False(game.Get(() => caveScary.IsPlaying), "the cave's sound plays on in the menu");
         }
 
         [Fact]
