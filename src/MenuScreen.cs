@@ -249,6 +249,7 @@ namespace AcidRainHeroes
                 if (!Guide.IsTrialMode && menuEntries[i].Text == "Unlock Game 80 pts")
                 {
                     menuEntries.RemoveAt(i--);
+                    continue;
 
                 }
 
@@ -376,7 +377,6 @@ namespace AcidRainHeroes
                     }
                 }
                 // draw text, centered on the middle of each line.
-                spriteBatch.DrawString(menuFont, menuEntries[i].Text, new Vector2(position.X + 1, position.Y + 1 - 20), new Color(99, 99, 99, TransitionAlpha), 0, origin, menuEntriesScale, SpriteEffects.None, 0);
 
                 // Load Game is hidden unless a save device is present, autosave is on and the save
                 // file exists.
@@ -397,6 +397,7 @@ namespace AcidRainHeroes
                     }
                 }
 
+                spriteBatch.DrawString(menuFont, menuEntries[i].Text, new Vector2(position.X + 1, position.Y + 1 - 20), new Color(99, 99, 99, TransitionAlpha), 0, origin, menuEntriesScale, SpriteEffects.None, 0);
                 spriteBatch.DrawString(menuFont, menuEntries[i].Text, new Vector2(position.X, position.Y - 20), color, 0, origin, menuEntriesScale, SpriteEffects.None, 0);
                
                 
