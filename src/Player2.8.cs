@@ -150,11 +150,15 @@ namespace AcidRainHeroes
       }
       else
       {
-        // Single-screen mode clamps the shared Camera rather than Camera2, on its left, right and
-        // bottom edges.
+        // Single-screen mode clamps the shared Camera rather than Camera2, on all four edges.
         if (ScreenManager.Camera.Position.X < screenBounds.Left / ScreenManager.Camera.scale)
         {
           ScreenManager.Camera.Position.X = screenBounds.Left / ScreenManager.Camera.scale;
+        }
+
+        if (ScreenManager.Camera.Position.Y < screenBounds.Top / ScreenManager.Camera.scale)
+        {
+          ScreenManager.Camera.Position.Y = screenBounds.Top / ScreenManager.Camera.scale;
         }
 
         if (ScreenManager.Camera.Position.X > (Terrain.TotalMapWidth - screenBounds.Width / ScreenManager.Camera.scale))
