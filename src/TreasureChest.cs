@@ -649,8 +649,8 @@ namespace AcidRainHeroes
             throughDarknessSpin.Play();
             groupCoinSpin.Play();
 
-            // The physics methods read coinSpinPos for their start position, but only handShake
-            // gets its position set back below, and that happens after these calls.
+            // The physics methods read coinSpinPos for their start position; each coin gets its
+            // position set back below, after these calls.
             handShake.HandShakeCoinPhysics();
             heart.HeartCoinPhysics();
             medical.MedicalCoinPhysics();
@@ -675,6 +675,7 @@ namespace AcidRainHeroes
             handShake.coinSpin.Play();
 
             //heart
+            heart.coinSpinPos = heartSpinPos;
             heart.coinFlipSndOn = true;
             heart.coinSpinAlpha = 0.0f;
             heart.drawSpinAnim = true;
@@ -686,6 +687,7 @@ namespace AcidRainHeroes
             heart.coinSpin.Play();
 
             //medical
+            medical.coinSpinPos = medicalSpinPos;
             medical.coinFlipSndOn = true;
             medical.coinSpinAlpha = 0.0f;
             medical.drawSpinAnim = true;
@@ -697,6 +699,7 @@ namespace AcidRainHeroes
             medical.coinSpin.Play();
 
             //injured child
+            injuredChild.coinSpinPos = injuredChildSpinPos;
             injuredChild.coinFlipSndOn = true;
             injuredChild.coinSpinAlpha = 0.0f;
             injuredChild.drawSpinAnim = true;
@@ -708,6 +711,7 @@ namespace AcidRainHeroes
             injuredChild.coinSpin.Play();
 
             //through darkness
+            throughDarkness.coinSpinPos = throughDarknessSpinPos;
             throughDarkness.coinFlipSndOn = true;
             throughDarkness.coinSpinAlpha = 0.0f;
             throughDarkness.drawSpinAnim = true;
@@ -719,6 +723,7 @@ namespace AcidRainHeroes
             throughDarkness.coinSpin.Play();
 
             //group coin
+            groupCoin.coinSpinPos = groupCoinSpinPos;
             groupCoin.coinFlipSndOn = true;
             groupCoin.coinSpinAlpha = 0.0f;
             groupCoin.drawSpinAnim = true;
@@ -906,19 +911,19 @@ namespace AcidRainHeroes
                 {
                     // Shadow alpha is coinSpinAlpha - 0.6, so the shadow stays hidden until the
                     // coin is more than 60% opaque and reaches at most 0.4.
-                    coinSpin.DrawFrame(spriteBatch, new Vector2(coinSpinPos.X + 15, coinSpinPos.Y - 5), new Color(0f, 0f, 0f, coinSpinAlpha - 0.6f), 0.0f, coinScale, SpriteEffects.None, 0.0f);
-                    coinSpin.DrawFrame(spriteBatch, coinSpinPos, new Color(1f, 1f, 1f, coinSpinAlpha), 0.0f, coinScale, SpriteEffects.None, 0.0f);
+                    coinSpin.DrawFrame(spriteBatch, new Vector2(coinSpinPosIfSplitScreen.X + 15, coinSpinPosIfSplitScreen.Y - 5), new Color(0f, 0f, 0f, coinSpinAlpha - 0.6f), 0.0f, coinScale, SpriteEffects.None, 0.0f);
+                    coinSpin.DrawFrame(spriteBatch, coinSpinPosIfSplitScreen, new Color(1f, 1f, 1f, coinSpinAlpha), 0.0f, coinScale, SpriteEffects.None, 0.0f);
                 }
                 if (drawCoinFlip)
                 {
-                    spriteBatch.Draw(coinSide, coinSpinPos, null, new Color(0f, 0f, 0f, coinSpinAlpha - 0.6f), coinRotation, new Vector2(coinSide.Width / 2, coinSide.Height / 2), coinScale, SpriteEffects.None, 0.0f);
-                    spriteBatch.Draw(coinSide, coinSpinPos, null, new Color(1f, 1f, 1f, coinSpinAlpha), coinRotation, new Vector2(coinSide.Width / 2, coinSide.Height / 2), coinScale, SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(coinSide, coinSpinPosIfSplitScreen, null, new Color(0f, 0f, 0f, coinSpinAlpha - 0.6f), coinRotation, new Vector2(coinSide.Width / 2, coinSide.Height / 2), coinScale, SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(coinSide, coinSpinPosIfSplitScreen, null, new Color(1f, 1f, 1f, coinSpinAlpha), coinRotation, new Vector2(coinSide.Width / 2, coinSide.Height / 2), coinScale, SpriteEffects.None, 0.0f);
                 }
 
                 if (drawCoinFinal)
                 {
-                    // Only the final image uses the split-screen shifted position; the spin and
-                    // flip draws use coinSpinPos unshifted.
+                    // The final image, like the spin and flip draws, uses the split-screen
+                    // shifted position.
                     spriteBatch.Draw(coinFinal, coinFinalPosIfSplitScreen, null, Color.White, 0.0f,
                         new Vector2(coinFinal.Width / 2, coinFinal.Height / 2), coinFinalScale, SpriteEffects.None, 0.0f);
                 }
