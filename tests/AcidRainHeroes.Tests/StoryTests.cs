@@ -149,14 +149,10 @@ namespace AcidRainHeroes.Tests
             game.Do(() => StaticGameVariables.FatherAndSonComplete = true);
             LeaveTheTent();
             Assert.True(game.FramesUntil(() => StaticGameStates.missionState == StaticGameStates.MissionState.CaveEntrance && StaticGameVariables.CaveCollisionOn, 10));
-            CloseDialog();
-            Terrain terrain = game.Component<Terrain>();
             Helicopter helicopter = game.Component<Helicopter>();
             List<Actor> actors = game.Component<ActorManager>().actorList;
 
-            game.Do(() => Player.PlayerPos = new Vector2(terrain.caveOutsideRect.Center.X, terrain.caveOutsideRect.Center.Y));
-
-            Assert.True(game.FramesUntil(() => StaticGameStates.mapState == StaticGameStates.MapState.CaveMap, 10));
+            EnterTheCave();
             Assert.True(game.FramesUntil(() => actors.Count == 2 && actors.All(actor => actor.InCave && actor.actorState == Actor.ActorState.Idle), 10));
             Assert.False(game.Get(() => helicopter.Enabled));
 
@@ -173,12 +169,8 @@ namespace AcidRainHeroes.Tests
             StartStory();
             game.Do(() => StaticGameVariables.FatherAndSonComplete = true);
             LeaveTheTent();
-            Assert.True(game.FramesUntil(() => StaticGameVariables.CaveCollisionOn, 10));
-            CloseDialog();
-            Terrain terrain = game.Component<Terrain>();
             GameplayScreen gameplay = game.WaitForScreen<GameplayScreen>();
-            game.Do(() => Player.PlayerPos = new Vector2(terrain.caveOutsideRect.Center.X, terrain.caveOutsideRect.Center.Y));
-            Assert.True(game.FramesUntil(() => StaticGameStates.mapState == StaticGameStates.MapState.CaveMap, 10));
+            EnterTheCave();
             game.Frames(1);
             Cue caveScary = (Cue)typeof(GameplayScreen).GetField("caveScaryCue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gameplay);
             Assert.True(game.Get(() => caveScary.IsPlaying));
@@ -236,11 +228,7 @@ namespace AcidRainHeroes.Tests
 
             AssertBothDropTheChildWhenHit(player, player2, inCave: false);
 
-            Assert.True(game.FramesUntil(() => StaticGameVariables.CaveCollisionOn, 10));
-            CloseDialog();
-            Terrain terrain = game.Component<Terrain>();
-            game.Do(() => Player.PlayerPos = new Vector2(terrain.caveOutsideRect.Center.X, terrain.caveOutsideRect.Center.Y));
-            Assert.True(game.FramesUntil(() => StaticGameStates.mapState == StaticGameStates.MapState.CaveMap, 10));
+            EnterTheCave();
 
             AssertBothDropTheChildWhenHit(player, player2, inCave: true);
         }
@@ -318,6 +306,19 @@ namespace AcidRainHeroes.Tests
             Assert.True(game.FramesUntil(() => StaticGameStates.mapState == StaticGameStates.MapState.MainMap, 10));
             Assert.True(game.FramesUntil(() => missionManager.inMissionState != MissionManager.InMissionState.ChangeMission, 10));
             CloseDialog();
+        }
+
+        /// <summary>
+        /// Once the mission opens the cave, its dialog is closed and the hero is put at the cave's
+        /// mouth, which takes him in.
+        /// </summary>
+        void EnterTheCave()
+        {
+            Assert.True(game.FramesUntil(() => StaticGameVariables.CaveCollisionOn, 10));
+            CloseDialog();
+            Terrain terrain = game.Component<Terrain>();
+            game.Do(() => Player.PlayerPos = new Vector2(terrain.caveOutsideRect.Center.X, terrain.caveOutsideRect.Center.Y));
+            Assert.True(game.FramesUntil(() => StaticGameStates.mapState == StaticGameStates.MapState.CaveMap, 10));
         }
 
         /// <summary>
