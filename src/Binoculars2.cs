@@ -262,9 +262,9 @@ namespace AcidRainHeroes
             //---Sweep In---
             if (binocState == BinocState.SweepIn)
             {
-                // While sweeping in, the look point keeps following player one, so looking starts
+                // While sweeping in, the look point keeps following player two, so looking starts
                 // from the player.
-                BinocularView = Player.PlayerPos;
+                BinocularView = Player2.PlayerPos;
                 IsButtonBPressed = false;
                 BinocSweepIn();
             }

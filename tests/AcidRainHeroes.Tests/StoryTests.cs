@@ -56,6 +56,12 @@ namespace AcidRainHeroes.Tests
             // The keys move both heroes; player two, waking nearer, reaches the binoculars first.
             Assert.True(game.HoldUntil(() => GameplayScreen.BinocularsOn2, 300, Keys.D), "player two never reached the binoculars");
             Assert.False(game.Get(() => GameplayScreen.BinocularsOn));
+            // Player two's binoculars sweep in from player two, not from the hero.
+            Binoculars2 binoculars2 = game.Component<Binoculars2>();
+            game.Frames(1);
+            Assert.Equal(Binoculars2.BinocState.SweepIn, game.Get(() => binoculars2.binocState));
+            Assert.Equal(game.Get(() => Player2.PlayerPos), game.Get(() => binoculars2.BinocularView));
+            Assert.NotEqual(game.Get(() => Player.PlayerPos), game.Get(() => binoculars2.BinocularView));
             Assert.Equal(StaticGameStates.MissionState.StartUp, game.Get(() => StaticGameStates.missionState));
             game.Press(Keys.B);
             Assert.True(game.FramesUntil(() => !GameplayScreen.BinocularsOn2, 300), "B did not put player two's binoculars away");
